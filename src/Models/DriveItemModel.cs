@@ -59,9 +59,9 @@ namespace FolderTreeModelsLib.Models
 		{
 			try
 			{
-				var attr = 0;
+				long attr = 0;
 				// Missing or unparsable numbers fall back to zero instead of failing.
-				int.TryParse(reader.GetAttribute("id"), out attr);
+				long.TryParse(reader.GetAttribute("id"), out attr);
 				SetId(attr);
 				Name = reader.GetAttribute("name");
 

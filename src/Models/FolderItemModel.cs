@@ -34,9 +34,9 @@ namespace FolderTreeModelsLib.Models
 		{
 			try
 			{
-				var attr = 0;
+				long attr = 0;
 				// A missing or non-numeric id leaves zero.
-				int.TryParse(reader.GetAttribute("id"), out attr);
+				long.TryParse(reader.GetAttribute("id"), out attr);
 				SetId(attr);
 				Name = reader.GetAttribute("name");
 
