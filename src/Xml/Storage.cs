@@ -102,12 +102,14 @@ namespace FolderTreeModelsLib.Xml
 		/// </summary>
 		public static Task<IComputerItemModel> FromZipXml(string zipFileFullPath, string targetFileName) => Task.Run(()
 																		=>	{
+																				ZipArchive archive = null;
 																				Stream stream = null;
 																				try
 																				{
 																					// If no entry has that name, FirstOrDefault gives
 																					// null and Open throws a NullReferenceException.
-																					stream = ZipFile.OpenRead(zipFileFullPath).Entries.Where(x
+																					archive = ZipFile.OpenRead(zipFileFullPath);
+																					stream = archive.Entries.Where(x
 																																			=> x.Name.Equals(targetFileName, StringComparison.InvariantCulture))
 																																			.FirstOrDefault().Open();
 																					using (var reader = new StreamReader(stream, Encoding.UTF8))
@@ -126,6 +128,7 @@ namespace FolderTreeModelsLib.Xml
 																				finally
 																				{
 																					stream?.Dispose();
+																					archive?.Dispose();
 																				}
 																			}
 																);

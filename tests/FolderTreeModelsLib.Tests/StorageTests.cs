@@ -127,7 +127,7 @@ namespace FolderTreeModelsLib.Tests
 		}
 
 		[Fact]
-		public async Task ZipEntry_LoadsTheTree_AndAMissingEntryFails()
+		public async Task ZipEntry_LoadsTheTree_AndAMissingEntryFails_AndTheArchiveIsReleased()
 		{
 			var zip = TempPath(".zip");
 			try
@@ -140,6 +140,7 @@ namespace FolderTreeModelsLib.Tests
 
 				AssertLoaded(await Storage.FromZipXml(zip, "tree.xml"));
 				await Assert.ThrowsAnyAsync<Exception>(() => Storage.FromZipXml(zip, "other.xml"));
+				File.Open(zip, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 			}
 			finally
 			{
