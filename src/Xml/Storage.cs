@@ -114,7 +114,7 @@ namespace FolderTreeModelsLib.Xml
 																																			.FirstOrDefault().Open();
 																					using (var reader = new StreamReader(stream, Encoding.UTF8))
 																					{
-																						using (var xmlReader = XmlReader.Create(reader as TextReader, new XmlReaderSettings { CloseInput = true }))
+																						using (var xmlReader = XmlReader.Create(reader, new XmlReaderSettings { CloseInput = true }))
 																						{
 																							var deserializer = new DataContractSerializer(typeof(ComputerItemModel));
 																							return (IComputerItemModel)deserializer.ReadObject(xmlReader);
