@@ -106,9 +106,9 @@ namespace FolderTreeModelsLib.Xml
 																				Stream stream = null;
 																				try
 																				{
+																					archive = ZipFile.OpenRead(zipFileFullPath);
 																					// If no entry has that name, FirstOrDefault gives
 																					// null and Open throws a NullReferenceException.
-																					archive = ZipFile.OpenRead(zipFileFullPath);
 																					stream = archive.Entries.Where(x
 																																			=> x.Name.Equals(targetFileName, StringComparison.InvariantCulture))
 																																			.FirstOrDefault().Open();
